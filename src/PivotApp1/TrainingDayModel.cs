@@ -2,8 +2,6 @@ namespace PivotApp1
 {
     using System.Windows;
     using System.Windows.Controls;
-    using System.Windows.Ink;
-    using System.Windows.Media.Animation;
     using System.Runtime.Serialization;
     using System.ComponentModel;
 
