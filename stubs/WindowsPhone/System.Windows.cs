@@ -136,7 +136,8 @@ namespace System.Windows
             {
                 binding.Update();
             }
-            foreach (FrameworkElement child in this.LogicalChildren)
+            // A child with a DataContext of its own keeps it.
+            foreach (FrameworkElement child in this.LogicalChildren.Where(child => !child.hasDataContext))
             {
                 child.Refresh();
             }
