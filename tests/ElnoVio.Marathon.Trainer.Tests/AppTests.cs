@@ -13,11 +13,11 @@ namespace ElnoVio.Marathon.Trainer.Tests
     using Xunit;
 
     /// <summary>
-    /// The jobs, each through App as the phone starts it; every test begins from an empty settings store.
+    /// What the app does, each through App as the phone starts it; every test begins from an empty settings store.
     /// </summary>
-    public class JobTests
+    public class AppTests
     {
-        public JobTests()
+        public AppTests()
         {
             IsolatedStorageFile.GetUserStoreForApplication().Remove();
         }
