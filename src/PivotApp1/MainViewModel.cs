@@ -132,7 +132,7 @@ namespace PivotApp1
                     // no longer match the weeks.
                     totalMiles += trainingLength;
 
-                    TrainingDayModel day = new TrainingDayModel { Distance = (trainingLength), Description = "Run "+trainingLength+" miles." };
+                    TrainingDayModel day = new TrainingDayModel { Distance = trainingLength, Description = "Run "+trainingLength+" miles." };
 
                     // Only this handler keeps TrainingSummary in step when a run is ticked off.
                     day.PropertyChanged += new PropertyChangedEventHandler(day_PropertyChanged);
